@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SystemInfoDisplay : MonoBehaviour {
+
+	void OnGUI () 
+	{
+		GUILayout.Box ( SystemInfo.deviceModel + " | " + SystemInfo.deviceType + " | " + SystemInfo.deviceName);
+	}
+}

@@ -66,7 +66,7 @@ public class CharacterAnimator : MonoBehaviour {
             // animating is false only in idle; run, hit and jump set it true.
             animating = false;
             idle.wrapMode = WrapMode.Loop;
-            animation[run.name].wrapMode = WrapMode.Loop;
+            animation[idle.name].wrapMode = WrapMode.Loop;
             animation[idle.name].speed = idleSpeed;
             animation.CrossFade(idle.name,animationFadeTime);
             break;

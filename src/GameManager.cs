@@ -90,6 +90,7 @@ public class GameManager : MonoBehaviour {
 		initButtons();
 		initTimer();
 		initGems();
+		initTokens();
 		initHealth();
 		initMsgBoxes();
 	}

@@ -59,10 +59,9 @@ namespace UnityEngine
 			foreach (var c in EngineHost.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()))
 			{
 				Vector3 p = c.transform.position, half = c.transform.localScale * 0.5f;
-				float along = p.z - half.z - ray.origin.z;
 				if (!c.enabled || Math.Abs(ray.origin.x - p.x) > half.x || Math.Abs(ray.origin.y - p.y) > half.y || p.z + half.z < ray.origin.z)
 					continue;
-				along = Math.Max(0, along);
+				float along = Math.Max(0, p.z - half.z - ray.origin.z);
 				if (along <= distance)
 				{
 					nearest = c;

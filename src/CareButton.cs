@@ -105,8 +105,6 @@ public class CareButton : MonoBehaviour {
 		// The flag is checked after each wait, so a stop takes effect at the next tick and sends
 		// no further message.
 		if(booTimerActive){
-			// Starting the timer again before a stop leaves the earlier loop running, so callbacks
-			// go out more than once per second.
 			gameManager.SendMessage(callBackMethod, timerInst.GetCurrentTime(), SendMessageOptions.DontRequireReceiver );
 			StartCoroutine(sendTimerMessage(1));	
 		}

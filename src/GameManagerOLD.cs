@@ -127,8 +127,8 @@ public class GameManagerOLD : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		initTimers();
 		initLevelData();
+		initTimers();
 		initLevelAwards();
 	}
 
@@ -352,7 +352,8 @@ public class GameManagerOLD : MonoBehaviour
 	
 	/// <summary>
 	/// Care only counts while that need is raised. Two counted uses clear the need and take one off
-	/// the current level's quota; for example a quota of 3 feeds needs 6 feeds given while hungry.
+	/// the current level's quota, and its timer starts again while quota remains; for example a
+	/// quota of 3 feeds needs 6 feeds given while hungry.
 	/// </summary>
 	private void incrementCareCount(string careType)
 	{
@@ -369,6 +370,7 @@ public class GameManagerOLD : MonoBehaviour
 				feed.SendMessage("hideNeedIndicator", 0.25f, SendMessageOptions.DontRequireReceiver);
 				
 				decrementLevelRequirements("feed");
+				checkTimers();
 			}
 			break;
 			
@@ -383,6 +385,7 @@ public class GameManagerOLD : MonoBehaviour
 				clean.SendMessage("hideNeedIndicator", 0.25f, SendMessageOptions.DontRequireReceiver);
 				
 				decrementLevelRequirements("clean");
+				checkTimers();
 			}
 			break;
 			
@@ -397,6 +400,7 @@ public class GameManagerOLD : MonoBehaviour
 				nap.SendMessage("hideNeedIndicator", 0.25f, SendMessageOptions.DontRequireReceiver);
 				
 				decrementLevelRequirements("nap");
+				checkTimers();
 			}
 			break;
 
@@ -458,7 +462,7 @@ public class GameManagerOLD : MonoBehaviour
 	
 	/// <summary>
 	/// On reaching all-zero quotas the level rises by one and the timers stop; level 6 never
-	/// advances. Quotas below zero would never equal zero, so that level could not be passed.
+	/// advances.
 	/// </summary>
 	public void checkLevelProgress()
 	{
@@ -724,8 +728,8 @@ public class GameManagerOLD : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Timers restart after the timeout whether or not the panel was still open, which resumes play
-	/// after the level-up pause set by stopTimers.
+	/// Timers restart and the care menu comes back after the timeout whether or not the panel was
+	/// still open, which resumes play after the level-up pause set by stopTimers.
 	/// </summary>
 	public IEnumerator autoHideLevelProgress( float timeOut )
 	{
@@ -738,6 +742,8 @@ public class GameManagerOLD : MonoBehaviour
 			hideLevelProgress();
 		}
 
+		makeBtnsActive();
+		displayCareItemsCurrentState();
 		startTimers();
 	}
 
@@ -884,18 +890,13 @@ public class GameManagerOLD : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Each timer is told which callback name to report to, and the active flags are set here so
-	/// checkTimers does not start them a second time.
+	/// Only the timers whose quota remains on the current level are started, each told which
+	/// callback name to report to; checkTimers sets their active flags so none is started a second
+	/// time.
 	/// </summary>
 	private void startTimers()
 	{
-		feed.SendMessage("startTimer", "updateFeedTimer", SendMessageOptions.DontRequireReceiver);
-		clean.SendMessage("startTimer", "updateCleanTimer", SendMessageOptions.DontRequireReceiver);
-		nap.SendMessage("startTimer", "updateNapTimer", SendMessageOptions.DontRequireReceiver);
-		
-		feedTimerActive = true;
-		cleanTimerActive = true;
-		napTimerActive = true;
+		checkTimers();
 	}
 	
 	private void stopTimers()
@@ -977,71 +978,125 @@ public class GameManagerOLD : MonoBehaviour
 		case 1:
 			print("checkTimers: level01Feed = " + level01Feed);
 			if( level01Feed > 0 && !feedTimerActive && !feedNeeded)
+			{
 				feed.SendMessage("startTimer", "updateFeedTimer", SendMessageOptions.DontRequireReceiver);
+				feedTimerActive = true;
+			}
 			
 			if( level01Clean > 0 && !cleanTimerActive && !cleanNeeded)
+			{
 				clean.SendMessage("startTimer", "updateCleanTimer", SendMessageOptions.DontRequireReceiver);
+				cleanTimerActive = true;
+			}
 			
 			if( level01Nap > 0 && !napTimerActive && !napNeeded)
+			{
 				nap.SendMessage("startTimer", "updateNapTimer", SendMessageOptions.DontRequireReceiver);
+				napTimerActive = true;
+			}
 			print("checkTimers: level01Feed = " + level01Feed);
 			break;
 			
 		case 2:
 			print("Lever 2 Timer Check");
 			if( level02Feed > 0 && !feedTimerActive && !feedNeeded)
+			{
 				feed.SendMessage("startTimer", "updateFeedTimer", SendMessageOptions.DontRequireReceiver);
+				feedTimerActive = true;
+			}
 			
 			if( level02Clean > 0 && !cleanTimerActive && !cleanNeeded)
+			{
 				clean.SendMessage("startTimer", "updateCleanTimer", SendMessageOptions.DontRequireReceiver);
+				cleanTimerActive = true;
+			}
 			
 			if( level02Nap > 0 && !napTimerActive && !napNeeded)
+			{
 				nap.SendMessage("startTimer", "updateNapTimer", SendMessageOptions.DontRequireReceiver);
+				napTimerActive = true;
+			}
 			break;
 			
 		case 3:
 			print("Lever 2 Timer Check");
 			if( level03Feed > 0 && !feedTimerActive && !feedNeeded)
+			{
 				feed.SendMessage("startTimer", "updateFeedTimer", SendMessageOptions.DontRequireReceiver);
+				feedTimerActive = true;
+			}
 			
 			if( level03Clean > 0 && !cleanTimerActive && !cleanNeeded)
+			{
 				clean.SendMessage("startTimer", "updateCleanTimer", SendMessageOptions.DontRequireReceiver);
+				cleanTimerActive = true;
+			}
 			
 			if( level03Nap > 0 && !napTimerActive && !napNeeded)
+			{
 				nap.SendMessage("startTimer", "updateNapTimer", SendMessageOptions.DontRequireReceiver);
+				napTimerActive = true;
+			}
 			break;
 			
 		case 4:
 			if( level04Feed > 0 && !feedTimerActive && !feedNeeded)
+			{
 				feed.SendMessage("startTimer", "updateFeedTimer", SendMessageOptions.DontRequireReceiver);
+				feedTimerActive = true;
+			}
 			
 			if( level04Clean > 0 && !cleanTimerActive && !cleanNeeded)
+			{
 				clean.SendMessage("startTimer", "updateCleanTimer", SendMessageOptions.DontRequireReceiver);
+				cleanTimerActive = true;
+			}
 			
 			if( level04Nap > 0 && !napTimerActive && !napNeeded)
+			{
 				nap.SendMessage("startTimer", "updateNapTimer", SendMessageOptions.DontRequireReceiver);
+				napTimerActive = true;
+			}
 			break;
 			
 		case 5:
 			if( level05Feed > 0 && !feedTimerActive && !feedNeeded)
+			{
 				feed.SendMessage("startTimer", "updateFeedTimer", SendMessageOptions.DontRequireReceiver);
+				feedTimerActive = true;
+			}
 			
 			if( level05Clean > 0 && !cleanTimerActive && !cleanNeeded)
+			{
 				clean.SendMessage("startTimer", "updateCleanTimer", SendMessageOptions.DontRequireReceiver);
+				cleanTimerActive = true;
+			}
 			
 			if( level05Nap > 0 && !napTimerActive && !napNeeded)
+			{
 				nap.SendMessage("startTimer", "updateNapTimer", SendMessageOptions.DontRequireReceiver);
+				napTimerActive = true;
+			}
 			break;
 			
 		case 6:
 			if( level06Feed > 0 && !feedTimerActive && !feedNeeded)
+			{
 				feed.SendMessage("startTimer", "updateFeedTimer", SendMessageOptions.DontRequireReceiver);
+				feedTimerActive = true;
+			}
 			
 			if( level06Clean > 0 && !cleanTimerActive && !cleanNeeded)
+			{
 				clean.SendMessage("startTimer", "updateCleanTimer", SendMessageOptions.DontRequireReceiver);
+				cleanTimerActive = true;
+			}
 			
 			if( level06Nap > 0 && !napTimerActive && !napNeeded)
+			{
 				nap.SendMessage("startTimer", "updateNapTimer", SendMessageOptions.DontRequireReceiver);
+				napTimerActive = true;
+			}
 			break;
 			
 		default:

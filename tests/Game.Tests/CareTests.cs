@@ -116,12 +116,13 @@ public class CareTests : Scene
 		Assert.Equal(new[] { unlocked, unlocked, locked }, progress.Take(3).Select(TextureOf));
 		Run(3.5f);
 		Assert.False(gm.levelProgressMaster.activeSelf);
+		Assert.Equal(-2.852304, gm.careMaster.transform.localPosition.x, 4);
 		Run(2.5f);
 		Assert.True(clips.IsPlaying("Hungry"));
 	}
 
 	[Fact]
-	public void Care_CountsOnlyWhileNeededAndTakesOneFromTheQuotaPerTwo()
+	public void Care_CountsOnlyWhileNeededAndTakesOneFromTheQuotaPerTwo_ThenTheNeedComesBack()
 	{
 		Build(feedQuota: 2);
 		Feed();
@@ -135,6 +136,25 @@ public class CareTests : Scene
 		Assert.True(clips.IsPlaying("HappyIdle"));
 		Assert.Same(levels[3], TextureOf(gm.happinessIndicator));
 		Assert.Equal(1, gm.currentLevel);
+		Run(2f);
+		Assert.Equal(1f, NeedShown);
+	}
+
+	// Feed's timer, restarted when its need is met, keeps running when the clean need rises; nap, with
+	// no quota on this level, never rises.
+	[Fact]
+	public void CareTimers_StartOnceAndOnlyWhileTheQuotaRemains()
+	{
+		Build(feedQuota: 2, feedAfter: 1.5f);
+		(gm.cleanTimerLength, gm.level01Clean, gm.napTimerLength) = (4.5f, 1, 1f);
+		Run(3.1f);
+		Feed();
+		Feed();
+		Assert.Equal(0f, NeedShown);
+		Run(1.2f);
+		Assert.Equal(1f, NeedShown);
+		Assert.Equal(1f, gm.clean.GetComponent<CareButton>().needIndicator.renderer.material.color.a);
+		Assert.Equal(0f, gm.nap.GetComponent<CareButton>().needIndicator.renderer.material.color.a);
 	}
 
 	[Fact]

@@ -89,7 +89,8 @@ public class CareTests : Scene
 		Run(1.1f);
 	}
 
-	float NeedShown => feed.needIndicator.renderer.material.color.a;
+	float NeedShown => Shown(gm.feed);
+	static float Shown(GameObject care) => care.GetComponent<CareButton>().needIndicator.renderer.material.color.a;
 
 	[Fact]
 	public void CareLoop_RaisesNeedsAndLevelsUpWhenTheQuotaIsMet()
@@ -153,8 +154,8 @@ public class CareTests : Scene
 		Assert.Equal(0f, NeedShown);
 		Run(1.2f);
 		Assert.Equal(1f, NeedShown);
-		Assert.Equal(1f, gm.clean.GetComponent<CareButton>().needIndicator.renderer.material.color.a);
-		Assert.Equal(0f, gm.nap.GetComponent<CareButton>().needIndicator.renderer.material.color.a);
+		Assert.Equal(1f, Shown(gm.clean));
+		Assert.Equal(0f, Shown(gm.nap));
 	}
 
 	[Fact]

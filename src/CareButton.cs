@@ -83,7 +83,8 @@ public class CareButton : MonoBehaviour {
 		timerInst.StartTimer();
 		booTimerActive = true;
 		// Sends the elapsed time to callBackMethod about once per second until stopTimer clears
-		// booTimerActive.
+		// booTimerActive; a loop from an earlier start is stopped first.
+		StopAllCoroutines();
 		StartCoroutine(sendTimerMessage(1));
 	}
 	

@@ -416,7 +416,7 @@ public class GameManager : MonoBehaviour {
 			PlayerPrefs.SetString(timeKey,"false");
 		}
 
-		if (tokenCount == tokenGoal || isTokenKey == "true") {
+		if (tokenCount >= tokenGoal || isTokenKey == "true") {
 			starTokens.SetActive(true);
 			scaleDelay = scaleDelay + scaleTimeBetweenStars;
 			iTweenExtensions.ScaleFrom(starTokens, new Vector3(0.00f, 0.00f ,0.00f), scaleTime, scaleDelay, EaseType.easeOutBack);

@@ -119,6 +119,13 @@ namespace UnityEngine
 				c.until = time + wait.seconds;
 		}
 
+		internal static void StopCoroutines(MonoBehaviour owner)
+		{
+			foreach (var c in coroutines)
+				if (c.owner == owner)
+					c.done = true;
+		}
+
 		internal static void StopInactiveCoroutines()
 		{
 			foreach (var c in coroutines)

@@ -171,6 +171,8 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) => EngineHost.StartCoroutine(this, routine);
 
+		public void StopAllCoroutines() => EngineHost.StopCoroutines(this);
+
 		public static void print(object message) => Debug.Log(message);
 
 		internal void Awaken()

@@ -76,8 +76,7 @@ public class RunnerTests : Scene
 		Assert.False(gm.starTokens.activeSelf);
 		RunnerLevel.Click(gm.btnPlayMsgBox);
 		Run(5f);
-		for (int i = 0; i < 3; i++)
-			gm.SendMessage("updateTokenCount");
+		gm.SendMessage("updateTokenCount");
 		gm.SendMessage("levelComplete");
 		Assert.Equal(new[] { "true", "false", "false" }, new[] { "gems", "time", "tokens" }.Select(k => PlayerPrefs.GetString("fern-03-" + k)));
 		Assert.True(gm.starGems.activeSelf);

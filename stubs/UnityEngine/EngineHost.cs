@@ -119,17 +119,10 @@ namespace UnityEngine
 				c.until = time + wait.seconds;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner)
+		internal static void StopCoroutines(Predicate<Coroutine> which)
 		{
 			foreach (var c in coroutines)
-				if (c.owner == owner)
-					c.done = true;
-		}
-
-		internal static void StopInactiveCoroutines()
-		{
-			foreach (var c in coroutines)
-				if (!c.owner || !c.owner.gameObject.activeInHierarchy)
+				if (which(c))
 					c.done = true;
 		}
 

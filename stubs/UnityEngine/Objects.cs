@@ -59,7 +59,7 @@ namespace UnityEngine
 			if (activeInHierarchy)
 				Awaken();
 			else
-				EngineHost.StopInactiveCoroutines();
+				EngineHost.StopCoroutines(c => !c.owner || !c.owner.gameObject.activeInHierarchy);
 		}
 
 		void Awaken()
@@ -171,7 +171,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) => EngineHost.StartCoroutine(this, routine);
 
-		public void StopAllCoroutines() => EngineHost.StopCoroutines(this);
+		public void StopAllCoroutines() => EngineHost.StopCoroutines(c => c.owner == this);
 
 		public static void print(object message) => Debug.Log(message);
 

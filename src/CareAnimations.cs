@@ -139,8 +139,6 @@ public class CareAnimations : MonoBehaviour {
 			yield return null;
 		
 			
-			float buffer = animationFadeTime;
-			
 			//store the animation name in this variable so we know what the last animation played was after the animation ends (used for the levelup). 
 			currentAnimationClipName = animationName;
 			

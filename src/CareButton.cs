@@ -95,9 +95,7 @@ public class CareButton : MonoBehaviour {
 	}
 	
 	public float getCurrentTime(){
-		float time;
-		time = timerInst.GetCurrentTime();
-		return time;
+		return timerInst.GetCurrentTime();
 	}
 	
 	public IEnumerator sendTimerMessage( float timeOut )

@@ -57,7 +57,6 @@ public class CharacterAnimator : MonoBehaviour {
         // The switch happens one frame after playAnimation is called, so calls made in the same
         // frame all apply in call order.
         yield return null;
-        float buffer = animationFadeTime;
         currentAnimationClipName=animationName;
 
         // An unknown name still updates currentAnimationClipName but changes no animation.

@@ -22,7 +22,7 @@ public class ClickToPlay : MonoBehaviour
 	private void Awake () 
 	{
 		// Get the animation from the skeleton
-		animation = GetComponentsInChildren(typeof(Animation), true)[0] as Animation;
+		animation = GetComponentsInChildren<Animation>(true)[0];
 		
 		foreach (AnimationState state in animation) 
 		{
